@@ -1,0 +1,11 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+
+namespace ClipboardFix.Win32
+{
+    /// <summary>
+    /// Signature of a window procedure that takes the handle, message, wParam and lParam.
+    /// </summary>
+    public delegate int WindowProcDelegate(IntPtr hw, IntPtr uMsg, IntPtr wParam, IntPtr lParam);
+}
