@@ -11,9 +11,7 @@ namespace ClipboardFix {
 		public event ListBoxSyncHandler LSyncEvent;
 
 		protected virtual void OnLSyncEvent(EventArgs e) {
-			// Throws if no handler is subscribed, since LSyncEvent is invoked without a null
-			// check.
-			LSyncEvent(this, e);
+			LSyncEvent?.Invoke(this, e);
 		}
 
 		protected override void WndProc(ref Message m) {
