@@ -75,6 +75,8 @@ namespace ClipboardFix {
 		System.Version newVersion;
 		private bool safeToShowDialogue;
 		private string url = "";
+		// address of the update feed: an http address or a file path
+		public string filePath = "http://updates.example/ClipboardFix/ClipboardFixUpdate.xml";
 
 		// show update dialogue
 		public bool showDialogue() {
@@ -116,7 +118,6 @@ namespace ClipboardFix {
 				try {
 					// Any failure to fetch or parse is swallowed, so the method then returns
 					// false.
-					string filePath = "http://updates.example/ClipboardFix/ClipboardFixUpdate.xml";			
 					reader = new System.Xml.XmlTextReader(filePath); // HTTP request
 					// No external entities or DTDs are resolved while reading the feed.
 					reader.XmlResolver = null;
