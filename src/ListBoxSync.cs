@@ -75,8 +75,8 @@ namespace ClipboardFix {
 		System.Version newVersion;
 		private bool safeToShowDialogue;
 		private string url = "";
-		// address of the update feed: an http address or a file path
-		public string filePath = "http://updates.example/ClipboardFix/ClipboardFixUpdate.xml";
+		// address of the update feed: an https (or http) address or a file path
+		public string filePath = "https://updates.example/ClipboardFix/ClipboardFixUpdate.xml";
 
 		// show update dialogue
 		public bool showDialogue() {
@@ -96,6 +96,7 @@ namespace ClipboardFix {
 					Form dummyForm = new Form();
 					dummyForm.TopMost = true;
 					DialogResult result = MessageBox.Show(dummyForm, message, messageCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+					dummyForm.Dispose();
 					if ((int)result == iAnswer) { 
 						Uri downloadUri;
 						// The link is opened only if it is an absolute http or https address.

@@ -31,6 +31,7 @@ namespace ClipboardFix.Tests {
 			Check("<Other><version>9.1.2.3</version></Other>", out read);
 			Assert.False(read);
 			UpdateCheck check = new UpdateCheck();
+			Assert.StartsWith("https://", check.filePath); // the default feed is fetched encrypted
 			check.filePath = Path.Combine(Path.GetTempPath(), "no-such-feed.xml");
 			Assert.False(check.checkForUpdate());
 		}
