@@ -129,7 +129,7 @@ namespace ClipboardFix {
 					if ((reader.NodeType == System.Xml.XmlNodeType.Element) && (reader.Name == "ClipboardFix")) {
 						while (reader.Read()) {
 							if (reader.NodeType == System.Xml.XmlNodeType.Element) {
-								thisName = (string)reader.Name;
+								thisName = reader.Name;
 							} else if ((reader.NodeType == System.Xml.XmlNodeType.Text) && (reader.HasValue)) {
 								switch (thisName) { 
 									case "version":
