@@ -91,13 +91,12 @@ namespace ClipboardFix {
 					string messageCaption = "Update notification";
 					string message = ("There is a new version of ClipboardFix available (" + newVersion + ")! Would you like to go to the ClipboardFix download page?\n\nClipboardFix will not automatically warn you again for 1 day. For more information on this " +
 						"notification, go to the Configuration window and click on the information text in the lower left-hand corner.");
-					int iAnswer = (int)DialogResult.Yes;
 					// A top-most owner keeps the message box above other windows.
 					Form dummyForm = new Form();
 					dummyForm.TopMost = true;
 					DialogResult result = MessageBox.Show(dummyForm, message, messageCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
 					dummyForm.Dispose();
-					if ((int)result == iAnswer) { 
+					if (result == DialogResult.Yes) { 
 						Uri downloadUri;
 						// The link is opened only if it is an absolute http or https address.
 						if (Uri.TryCreate(url, UriKind.Absolute, out downloadUri) &&
